@@ -8,6 +8,7 @@ namespace WallFlype
   using System.Drawing.Imaging;
   using System.IO;
   using System.Runtime.ExceptionServices;
+  using System.Runtime.InteropServices;
   using System.Threading;
   using System.Windows.Forms;
   using TimersTimer = System.Timers.Timer;
@@ -374,6 +375,7 @@ namespace WallFlype
       this.radioButton_Stretch.TabStop = true;
       this.radioButton_Stretch.Text = "Stretch";
       this.radioButton_Stretch.UseVisualStyleBackColor = true;
+      this.radioButton_Stretch.CheckedChanged += new System.EventHandler(this.radioButton_Format_CheckedChanged);
       // 
       // radioButton_Center
       // 
@@ -385,6 +387,7 @@ namespace WallFlype
       this.radioButton_Center.TabStop = true;
       this.radioButton_Center.Text = "Center";
       this.radioButton_Center.UseVisualStyleBackColor = true;
+      this.radioButton_Center.CheckedChanged += new System.EventHandler(this.radioButton_Format_CheckedChanged);
       // 
       // radioButton_Tile
       // 
@@ -396,6 +399,7 @@ namespace WallFlype
       this.radioButton_Tile.TabStop = true;
       this.radioButton_Tile.Text = "Tile";
       this.radioButton_Tile.UseVisualStyleBackColor = true;
+      this.radioButton_Tile.CheckedChanged += new System.EventHandler(this.radioButton_Format_CheckedChanged);
       // 
       // label_TimeToElapse
       // 
@@ -686,7 +690,7 @@ namespace WallFlype
 
     /// <summary>
     /// Returns the last path segment, for example "Summer" for "C:\Pics\Summer". The path must
-    /// contain a backslash. A path ending in a backslash returns null.
+    /// contain a directory separator. A path ending in a separator returns null.
     /// </summary>
     private String
     GetDirectoryName(String path)
@@ -696,13 +700,13 @@ namespace WallFlype
 
       i = path.Length - 1;
 
-      if(path[i] != '\\')
+      if(path[i] != Path.DirectorySeparatorChar)
       {
         do
         {
           i--;
         }
-        while(path[i] != '\\');
+        while(path[i] != Path.DirectorySeparatorChar);
       }
 
       i++;
@@ -951,7 +955,7 @@ namespace WallFlype
         // ImageLocation to "". The block below is then skipped on this start.
         textBox_srcFolder.Text = Path.GetDirectoryName(Application.
                                                         ExecutablePath) +
-                                                        "\\Wallpaper";
+                                                        Path.DirectorySeparatorChar + "Wallpaper";
       }
 
       if(pictureBox_Preview.ImageLocation != "")
@@ -1073,6 +1077,12 @@ namespace WallFlype
         label_Interval.Text = "";
       }
 
+      settingsChanged = true;
+    }
+
+    private void
+    radioButton_Format_CheckedChanged(object sender, EventArgs e)
+    {
       settingsChanged = true;
     }
 
@@ -1286,6 +1296,38 @@ namespace WallFlype
       timer1.Interval = interval;
     }
 
+    [DllImport("user32.dll", CharSet = CharSet.Auto)]
+    static extern Int32
+    SystemParametersInfo(UInt32 action, UInt32 param, String path, UInt32 winIni);
+
+    /// <summary>
+    /// Makes the previewed image the desktop wallpaper in the chosen style. With no image (None
+    /// picked) the wallpaper is removed.
+    /// </summary>
+    private void
+    ChangeWallpaper()
+    {
+      String path = "";
+
+      // Windows takes a BMP file only, so the image is saved as one in the program's folder.
+      if(pictureBox_Preview.Image != null)
+      {
+        path = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "WallFlype.bmp");
+        pictureBox_Preview.Image.Save(path, ImageFormat.Bmp);
+      }
+
+      // WallpaperStyle and TileWallpaper are "0" and "1" for Tile, "0" and "0" for Center, and
+      // "2" and "0" for Stretch.
+      Microsoft.Win32.RegistryKey key;
+      key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Control Panel\\Desktop", true);
+      key.SetValue("WallpaperStyle", (style == 2) ? "2" : "0");
+      key.SetValue("TileWallpaper", (style == 0) ? "1" : "0");
+      key.Close();
+
+      // 20 is SPI_SETDESKWALLPAPER, 3 is SPIF_UPDATEINIFILE | SPIF_SENDWININICHANGE.
+      SystemParametersInfo(20, 0, path, 3);
+    }
+
     private void
     TimeToElapseText()
     {
@@ -1357,7 +1399,7 @@ namespace WallFlype
         if(checkBox_AutoMode.Checked)
         {
           DateTime now = DateTime.Now;
-          double timeLeft = timeToElapse - GetMilliseconds(now, startTime);
+          double timeLeft = returningTimeLeft - GetMilliseconds(now, startTime);
           timeToElapse = timeLeft;
 
           // A negative remainder means the change was due while the app was closed. The next start
