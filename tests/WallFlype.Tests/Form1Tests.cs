@@ -1,0 +1,106 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+public class Form1Tests : Running
+{
+    [Fact]
+    public void StartListsNoneTheFolderAndItsImages()
+    {
+        Start();
+
+        TreeView tree = Find<TreeView>("treeView1");
+        Assert.Equal(Wallpaper, Find<TextBox>("textBox_srcFolder").Text);
+        Assert.Equal(new[] { "None", "Wallpaper", "More" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+        Assert.Equal(new[] { "Blank.bmp", "Blank.jpg" }, tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t));
+        Assert.Equal(Path.Combine(Wallpaper, "More", "Blank.gif"), tree.Nodes[2].Nodes[0].Name);
+    }
+
+    [Fact]
+    public void StartWithAFolderThatIsGoneSaysSo()
+    {
+        Saved().SetValue("SrcFolder", "/no/such/folder");
+
+        Assert.Equal(new[] { "The specified directory does not exist." }, Answer(() => Start()));
+    }
+
+    [Fact]
+    public void BrowseAndRefreshListEverySubfolderAndOnlyStillImages()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "WallFlypeBrowse" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(folder, "Sub", "Deeper"));
+        foreach (string name in new[] { "a.jpg", "b.JPEG", "c.jpe", "d.bmp", "f.tif", "g.png", "h.txt", @"Sub/i.jpg" })
+            File.WriteAllText(Path.Combine(folder, name), "");
+        File.Copy(Path.Combine(Wallpaper, "More", "Blank.gif"), Path.Combine(folder, "e.gif"));
+        File.Copy(Path.Combine(ExeFolder, "data", "Animated.gif"), Path.Combine(folder, "Sub", "Deeper", "anim.gif"));
+        Start();
+        ((FolderBrowserDialog)Field("folderBrowserDialog1")).SelectedPath = folder;
+
+        Answer(() => Find<Button>("button_Browse").PerformClick());
+        File.WriteAllText(Path.Combine(folder, "Sub", "Deeper", "j.bmp"), "");
+        Find<Button>("button_Refresh").PerformClick();
+
+        TreeView tree = Find<TreeView>("treeView1");
+        Assert.Equal(folder, Find<TextBox>("textBox_srcFolder").Text);
+        Assert.Equal(new[] { "None", Path.GetFileName(folder), "Sub", "Deeper" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+        Assert.Equal(new[] { "a.jpg", "b.JPEG", "c.jpe", "d.bmp", "e.gif", "f.tif" }, tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t));
+        Assert.Equal("i.jpg", tree.Nodes[2].Nodes.Cast<TreeNode>().Single().Text);
+        Assert.Equal("j.bmp", tree.Nodes[3].Nodes.Cast<TreeNode>().Single().Text);
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void PickingAnImagePreviewsItAndNoneClearsIt()
+    {
+        Start();
+        TreeView tree = Find<TreeView>("treeView1");
+        PictureBox preview = Find<PictureBox>("pictureBox_Preview");
+
+        tree.SelectedNode = Node(Jpg);
+        Wait(300);
+        Assert.Equal(new Size(64, 48), preview.Image.Size);
+        Assert.Equal(Jpg, preview.ImageLocation);
+
+        tree.SelectedNode = Node("None");
+        Assert.Null(preview.Image);
+    }
+
+    [Fact]
+    public void ApplyWritesTheSettingsAndTheNextStartReadsThem()
+    {
+        Start();
+        Find<TreeView>("treeView1").SelectedNode = Node(Jpg);
+        Find<RadioButton>("radioButton_Tile").Checked = true;
+        Find<Button>("button_Apply").PerformClick();
+        Assert.Equal(0, Saved().GetValue("WallpaperStyle"));
+
+        Find<RadioButton>("radioButton_Stretch").Checked = true;
+        Menu("applyToolStripMenuItem").PerformClick();
+        RegistryKey key = Saved();
+        Assert.Equal(Wallpaper, key.GetValue("SrcFolder"));
+        Assert.Equal(Jpg, key.GetValue("ImgPath"));
+        Assert.Equal(2, key.GetValue("WallpaperStyle"));
+        Assert.Equal(0, key.GetValue("AutoMode"));
+        form.Close();
+
+        Start();
+        Assert.True(Find<RadioButton>("radioButton_Stretch").Checked);
+        Assert.Equal(Jpg, Find<PictureBox>("pictureBox_Preview").ImageLocation);
+    }
+
+    [Fact]
+    public void OutOfRangeSettingsFallToTheirDefaults()
+    {
+        Saved().SetValue("WallpaperStyle", 9);
+        Saved().SetValue("AutoMode", 5);
+
+        Start();
+
+        Assert.True(Find<RadioButton>("radioButton_Center").Checked);
+        Assert.False(Find<CheckBox>("checkBox_AutoMode").Checked);
+    }
+}
