@@ -103,4 +103,113 @@ public class Form1Tests : Running
         Assert.True(Find<RadioButton>("radioButton_Center").Checked);
         Assert.False(Find<CheckBox>("checkBox_AutoMode").Checked);
     }
+
+    [Fact]
+    public void AutoModeSavesTheIntervalInMillisecondsAndRunsAtStartup()
+    {
+        Start();
+        Find<CheckBox>("checkBox_AutoMode").Checked = true;
+        Assert.True(Find<RadioButton>("radioButton_Minutes").Checked);
+        Find<RadioButton>("radioButton_Hours").Checked = true;
+        Find<TextBox>("textBox_IntervalValue").Text = "2";
+
+        Find<Button>("button_Apply").PerformClick();
+        Assert.Equal(1, Saved().GetValue("IntervalUnit"));
+        Assert.Equal(7200000L, Saved().GetValue("IntervalValue"));
+        Assert.Equal(1, Saved().GetValue("AutoMode"));
+        Assert.Equal(Path.Combine(ExeFolder, "WallFlype.exe") + " /minimized", RunKey().GetValue("WallFlype"));
+
+        Find<RadioButton>("radioButton_Minutes").Checked = true;
+        Find<TextBox>("textBox_IntervalValue").Text = "0";
+        Find<Button>("button_Apply").PerformClick();
+        Assert.Equal(60000L, Saved().GetValue("IntervalValue"));
+        Assert.Equal("1", Find<TextBox>("textBox_IntervalValue").Text);
+
+        Find<CheckBox>("checkBox_AutoMode").Checked = false;
+        Find<Button>("button_Apply").PerformClick();
+        Assert.Equal(0, Saved().GetValue("AutoMode"));
+        Assert.Null(RunKey().GetValue("WallFlype"));
+    }
+
+    [Fact]
+    public void TheIntervalMustBeGivenInDigits()
+    {
+        Start();
+        Find<CheckBox>("checkBox_AutoMode").Checked = true;
+        TextBox value = Find<TextBox>("textBox_IntervalValue");
+
+        value.Text = "";
+        Assert.Equal(new[] { "Please enter an interval value." }, Answer(() => Find<Button>("button_Apply").PerformClick()));
+        Assert.Null(Saved().GetValue("AutoMode"));
+
+        Assert.Equal(new[] { "Please enter numerical characters only." }, Answer(() => value.Text = "5x"));
+        Assert.Equal("5", value.Text);
+    }
+
+    [Fact]
+    public void TheCountdownCountsDownAndClosingSavesTheTimeLeft()
+    {
+        Start();
+        Find<CheckBox>("checkBox_AutoMode").Checked = true;
+        Find<Button>("button_Apply").PerformClick();
+        DateTime applied = DateTime.Now;
+
+        Wait(2500);
+        Assert.StartsWith("00:00:00:5", Find<Label>("label_TimeToElapse").Text);
+        form.Close();
+
+        double left = 60000 - (DateTime.Now - applied).TotalMilliseconds;
+        Assert.InRange(Convert.ToDouble(Saved().GetValue("TimeToElapse")), left - 500, left + 500);
+    }
+
+    [Fact]
+    public void CloseSendsTheWindowToTheTrayWhoseDoubleClickRestoresIt()
+    {
+        Start();
+
+        Assert.True(GoesToTray(() => Find<Button>("button_Close").PerformClick(),
+                               () => Call("notifyIcon1_DoubleClick", null, EventArgs.Empty)));
+        Assert.False(((NotifyIcon)Field("notifyIcon1")).Visible);
+        Assert.True(form.ShowInTaskbar);
+        Assert.Equal(FormWindowState.Normal, form.WindowState);
+    }
+
+    // Shown, the form would hang here: hiding a window that is minimized during its first show
+    // makes Mono 6.8 recreate it and wait for it forever. The load is run as Show runs it.
+    [Fact]
+    public void StartedMinimizedWithASavedImageTheWindowStartsMinimized()
+    {
+        Saved().SetValue("SrcFolder", Wallpaper);
+        Saved().SetValue("ImgPath", Jpg);
+
+        Create("/minimized");
+        Call("Form1_Load", null, EventArgs.Empty);
+
+        Assert.Equal(FormWindowState.Minimized, form.WindowState);
+        form.Dispose();
+    }
+
+    [Fact]
+    public void ExitFromTheTrayOrTheFileMenuSavesAndQuits()
+    {
+        Start();
+        ((NotifyIcon)Field("notifyIcon1")).ContextMenu.MenuItems[2].PerformClick();
+        Assert.True(form.IsDisposed);
+        Assert.Equal(Wallpaper, Saved().GetValue("SrcFolder"));
+
+        Saved().DeleteValue("SrcFolder");
+        Start();
+        Menu("exitToolStripMenuItem").PerformClick();
+        Assert.True(form.IsDisposed);
+        Assert.Equal(Wallpaper, Saved().GetValue("SrcFolder"));
+    }
+
+    [Fact]
+    public void AboutAndContributorsOpenTheirDialogsWhichCloseWithClose()
+    {
+        Start();
+
+        Assert.Equal(new[] { "AboutForm" }, Answer(() => Menu("aboutToolStripMenuItem").PerformClick()));
+        Assert.Equal(new[] { "ContributionsForm" }, Answer(() => Menu("contributorsToolStripMenuItem").PerformClick()));
+    }
 }

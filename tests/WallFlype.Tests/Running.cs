@@ -41,12 +41,16 @@ public abstract class Running : IDisposable
     static extern void mono_runtime_set_main_args(int argc, string[] argv);
 
     // Application.ExecutablePath and Environment.GetCommandLineArgs read the process's arguments.
-    protected Form1 Start(params string[] args)
+    protected Form1 Create(params string[] args)
     {
         string[] argv = new[] { Path.Combine(ExeFolder, "WallFlype.exe") }.Concat(args).ToArray();
         mono_runtime_set_main_args(argv.Length, argv);
-        form = new Form1();
-        form.Show();
+        return form = new Form1();
+    }
+
+    protected Form1 Start(params string[] args)
+    {
+        Create(args).Show();
         Application.DoEvents();
         return form;
     }
@@ -97,6 +101,29 @@ public abstract class Running : IDisposable
         try { action(); }
         finally { timer.Dispose(); }
         return seen;
+    }
+
+    // Runs the action until the window has gone to the tray (tray icon shown, no taskbar entry);
+    // there restore is run, from within whatever loop Mono runs while the window is minimized.
+    protected bool GoesToTray(Action action, Action restore)
+    {
+        bool wentToTray = false;
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            if (form != null && ((NotifyIcon)Field("notifyIcon1")).Visible && !form.ShowInTaskbar)
+            {
+                timer.Stop();
+                wentToTray = true;
+                restore();
+            }
+        };
+        timer.Start();
+        action();
+        for (int i = 0; i < 30 && !wentToTray; i++)
+            Wait(100);
+        timer.Dispose();
+        return wentToTray;
     }
 
     [DllImport("libc")] static extern int dup(int fd);
