@@ -212,4 +212,66 @@ public class Form1Tests : Running
         Assert.Equal(new[] { "AboutForm" }, Answer(() => Menu("aboutToolStripMenuItem").PerformClick()));
         Assert.Equal(new[] { "ContributionsForm" }, Answer(() => Menu("contributorsToolStripMenuItem").PerformClick()));
     }
+
+    [Fact]
+    public void ApplyMakesThePreviewTheWallpaperInEachStyleAndNoneRemovesIt()
+    {
+        string bmp = Path.Combine(ExeFolder, "WallFlype.bmp");
+        File.Delete(bmp);
+        Start();
+        Find<TreeView>("treeView1").SelectedNode = Node(Jpg);
+        Wait(300);
+
+        foreach (var (radio, style, tile) in new[] { ("radioButton_Tile", "0", "1"), ("radioButton_Center", "0", "0"), ("radioButton_Stretch", "2", "0") })
+        {
+            Find<RadioButton>(radio).Checked = true;
+            Assert.Contains("wallpaper: " + bmp + "\n", Printed(() => Find<Button>("button_Apply").PerformClick()));
+            Assert.Equal(new Size(64, 48), BmpSize(bmp));
+            RegistryKey desktop = Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop");
+            Assert.Equal(style, desktop.GetValue("WallpaperStyle"));
+            Assert.Equal(tile, desktop.GetValue("TileWallpaper"));
+        }
+
+        Find<TreeView>("treeView1").SelectedNode = Node("None");
+        Assert.Contains("wallpaper: \n", Printed(() => Find<Button>("button_Apply").PerformClick()));
+    }
+
+    [Fact]
+    public void AnAutoModeChangeMakesAnImageOfTheFolderTheWallpaperAndRestartsTheCountdown()
+    {
+        string bmp = Path.Combine(ExeFolder, "WallFlype.bmp");
+        File.Delete(bmp);
+        RegistryKey key = Saved();
+        key.SetValue("SrcFolder", Wallpaper);
+        key.SetValue("ImgPath", Jpg);
+        key.SetValue("AutoMode", 1);
+        key.SetValue("IntervalUnit", 0);
+        key.SetValue("IntervalValue", 120000L, RegistryValueKind.QWord);
+        key.SetValue("TimeToElapse", 30000L, RegistryValueKind.QWord);
+        Start();
+        var timer1 = (System.Timers.Timer)Field("timer1");
+        Assert.Equal(30000, timer1.Interval);
+
+        // The timer raises Elapsed on a pool thread while the window goes on with its messages.
+        string printed = Printed(() =>
+        {
+            var change = System.Threading.Tasks.Task.Run(() => Call("timer1_Elapsed", null, null));
+            while (!change.IsCompleted)
+                Wait(50);
+            change.Wait();
+        });
+
+        Assert.Contains(Find<PictureBox>("pictureBox_Preview").ImageLocation, Directory.GetFiles(Wallpaper, "*", SearchOption.AllDirectories));
+        Assert.Contains("wallpaper: " + bmp + "\n", printed);
+        Assert.Equal(new Size(64, 48), BmpSize(bmp));
+        Assert.Equal(120000, timer1.Interval);
+    }
+
+    // libgdiplus writes an 8-bit BMP (from a GIF) that it cannot read back, so the header is read.
+    static Size BmpSize(string path)
+    {
+        byte[] bytes = File.ReadAllBytes(path);
+        Assert.Equal("BM", System.Text.Encoding.ASCII.GetString(bytes, 0, 2));
+        return new Size(BitConverter.ToInt32(bytes, 18), BitConverter.ToInt32(bytes, 22));
+    }
 }
