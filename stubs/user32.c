@@ -9,8 +9,6 @@ int SystemParametersInfo(unsigned int action, unsigned int param, const char *pa
 {
     if (action == SPI_SETDESKWALLPAPER)
         printf("wallpaper: %s\n", path);
-    else
-        printf("action %u: %s\n", action, path ? path : "");
     fflush(stdout);
     return 1;
 }
