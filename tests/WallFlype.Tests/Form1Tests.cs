@@ -216,8 +216,7 @@ public class Form1Tests : Running
     [Fact]
     public void ApplyMakesThePreviewTheWallpaperInEachStyleAndNoneRemovesIt()
     {
-        string bmp = Path.Combine(ExeFolder, "WallFlype.bmp");
-        File.Delete(bmp);
+        File.Delete(Bmp);
         Start();
         Find<TreeView>("treeView1").SelectedNode = Node(Jpg);
         Wait(300);
@@ -225,8 +224,8 @@ public class Form1Tests : Running
         foreach (var (radio, style, tile) in new[] { ("radioButton_Tile", "0", "1"), ("radioButton_Center", "0", "0"), ("radioButton_Stretch", "2", "0") })
         {
             Find<RadioButton>(radio).Checked = true;
-            Assert.Contains("wallpaper: " + bmp + "\n", Printed(() => Find<Button>("button_Apply").PerformClick()));
-            Assert.Equal(new Size(64, 48), BmpSize(bmp));
+            Assert.Contains("wallpaper: " + Bmp + "\n", Printed(() => Find<Button>("button_Apply").PerformClick()));
+            Assert.Equal(new Size(64, 48), BmpSize(Bmp));
             RegistryKey desktop = Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop");
             Assert.Equal(style, desktop.GetValue("WallpaperStyle"));
             Assert.Equal(tile, desktop.GetValue("TileWallpaper"));
@@ -239,8 +238,7 @@ public class Form1Tests : Running
     [Fact]
     public void AnAutoModeChangeMakesAnImageOfTheFolderTheWallpaperAndRestartsTheCountdown()
     {
-        string bmp = Path.Combine(ExeFolder, "WallFlype.bmp");
-        File.Delete(bmp);
+        File.Delete(Bmp);
         RegistryKey key = Saved();
         key.SetValue("SrcFolder", Wallpaper);
         key.SetValue("ImgPath", Jpg);
@@ -262,8 +260,8 @@ public class Form1Tests : Running
         });
 
         Assert.Contains(Find<PictureBox>("pictureBox_Preview").ImageLocation, Directory.GetFiles(Wallpaper, "*", SearchOption.AllDirectories));
-        Assert.Contains("wallpaper: " + bmp + "\n", printed);
-        Assert.Equal(new Size(64, 48), BmpSize(bmp));
+        Assert.Contains("wallpaper: " + Bmp + "\n", printed);
+        Assert.Equal(new Size(64, 48), BmpSize(Bmp));
         Assert.Equal(120000, timer1.Interval);
     }
 

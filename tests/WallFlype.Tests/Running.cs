@@ -18,6 +18,7 @@ public abstract class Running : IDisposable
     protected static readonly string ExeFolder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
     protected static readonly string Wallpaper = Path.Combine(ExeFolder, "Wallpaper");
     protected static readonly string Jpg = Path.Combine(Wallpaper, "Blank.jpg");
+    protected static readonly string Bmp = Path.Combine(ExeFolder, "WallFlype.bmp");
     protected Form1 form;
 
     protected Running()
@@ -48,11 +49,10 @@ public abstract class Running : IDisposable
         return form = new Form1();
     }
 
-    protected Form1 Start(params string[] args)
+    protected void Start(params string[] args)
     {
         Create(args).Show();
         Application.DoEvents();
-        return form;
     }
 
     protected T Find<T>(string name) where T : Control => (T)form.Controls.Find(name, true).Single();
