@@ -168,7 +168,7 @@ namespace WallFlype
             this.Name = "ContributionsForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Contributions";
-            this.Shown += new System.EventHandler(this.ContributionsForm_Shown);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.ContributionsForm_Paint);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -12,9 +12,8 @@ namespace WallFlype
         }
 
         // Draw lines that notates the categories of contribution.
-        private void DrawSeparators()
+        private void DrawSeparators(Graphics g)
         {
-            Graphics g = this.CreateGraphics();
             Pen p = new Pen(Color.Black, 1);
 
             // Adding 18 puts each line just below its 16-px-tall heading, e.g. the Icon heading at
@@ -23,6 +22,7 @@ namespace WallFlype
             // X 20 to 282 leaves 10 px before the right edge of the 292-wide client area.
             g.DrawLine(p, 20, y1, 282, y1);   // First separator
             g.DrawLine(p, 20, y2, 282, y2);   // Second separator
+            p.Dispose();
         }
 
         // Open the given URL leading to the home page of a contributor.
@@ -43,12 +43,11 @@ namespace WallFlype
             this.Close();
         }
 
-        // Perform all drawing activities after the form is shown.
-        private void ContributionsForm_Shown(object sender, EventArgs e)
+        // Perform all drawing activities each time the form is painted.
+        private void ContributionsForm_Paint(object sender, PaintEventArgs e)
         {
-            // Drawing waits for Shown because lines drawn before the first display would be
-            // painted over.
-            DrawSeparators();
+            // Drawing is part of each paint because a repaint would paint over lines drawn once.
+            DrawSeparators(e.Graphics);
         }
 
         // Open the default mail client and prepopulate the recipient and the subject lines.

@@ -118,6 +118,8 @@ namespace WallFlype
       timer2 = new TimersTimer(1000);
 
       timer1.Elapsed += new TimersTimerEventHandler(timer1_Elapsed);
+      // timer1's change sets the preview and the countdown, so it runs on the window's thread.
+      timer1.SynchronizingObject = this;
       timer2.Elapsed += new TimersTimerEventHandler(timer2_Elapsed);
 
       timer1.Enabled = false;
@@ -635,9 +637,10 @@ namespace WallFlype
 
           EnumerateImageFiles(textBox_srcFolder.Text);
           treeView1.EndUpdate();
-          this.Cursor = Cursors.Default;
         }
       }
+
+      this.Cursor = Cursors.Default;
     }
 
     /// <summary>
@@ -668,6 +671,7 @@ namespace WallFlype
             // All animated GIF files are skipped.
             int numOfFrames = img.GetFrameCount(new FrameDimension(
                                                 img.FrameDimensionsList[0])); 
+            img.Dispose();
             if(numOfFrames > 1) continue;
           }
 
@@ -684,7 +688,15 @@ namespace WallFlype
 
       foreach(String directory in Directory.GetDirectories(parentFolder))
       {
-        EnumerateImageFiles(directory);
+        try
+        {
+          EnumerateImageFiles(directory);
+        }
+        catch(UnauthorizedAccessException)
+        {
+          // A folder that can't be read keeps its node, with no images.
+          nodeCount++;
+        }
       }
     }
 
@@ -772,7 +784,11 @@ namespace WallFlype
           returningTimeLeft = 0;
         }
 
-        if(radioButton_Minutes.Checked)
+        if(textBox_IntervalValue.Text == "")
+        {
+          // Nothing is entered, so the interval stays as it was.
+        }
+        else if(radioButton_Minutes.Checked)
         {
           intervalUnit = 0;
           // Text is in the chosen unit, stored in milliseconds. For example, 5 minutes is 300000,
@@ -935,6 +951,8 @@ namespace WallFlype
 
             timeToElapse = Convert.ToDouble(key.GetValue("TimeToElapse"));
           }
+
+          key.Close();
         }
       }
       catch(SystemException e)
@@ -978,19 +996,19 @@ namespace WallFlype
         {
           WindowState = FormWindowState.Minimized;
         }
+      }
 
-        // Automode timer stuff.
-        if(autoMode > 0)
-        {
-          DateTime now = DateTime.Now;
-          startTime = now;
-          returningTimeLeft = timeToElapse;
-          // The first change fires after the time that was left when the app last closed, not
-          // after a full interval.
-          timer1.Interval = timeToElapse;
-          timer1.Start();
-          timer2.Start();
-        }
+      // Automode timer stuff.
+      if(autoMode > 0)
+      {
+        DateTime now = DateTime.Now;
+        startTime = now;
+        returningTimeLeft = timeToElapse;
+        // The first change fires after the time that was left when the app last closed, not
+        // after a full interval.
+        timer1.Interval = timeToElapse;
+        timer1.Start();
+        timer2.Start();
       }
     }
 
@@ -1129,7 +1147,11 @@ namespace WallFlype
       {
         // The current value is kept in interval before the box is cleared. Checking the box again
         // rebuilds the text from it.
-        if(radioButton_Minutes.Checked)
+        if(textBox_IntervalValue.Text == "")
+        {
+          // Nothing is entered, so the interval stays as it was.
+        }
+        else if(radioButton_Minutes.Checked)
         {
           intervalUnit = 0;
           interval = Convert.ToDouble(textBox_IntervalValue.Text) * 60 * 1000;
@@ -1199,13 +1221,15 @@ namespace WallFlype
       {
         index--;
 
+        // 48 to 57 are the character codes of '0' to '9'. The last non-digit is looked for, and
+        // removing it fires this handler again, which removes the next one.
+        while(index > 0 && text[index] >= 48 && text[index] <= 57) index--;
+
         c = text[index];
 
-        // 48 to 57 are the character codes of '0' to '9'. Only the last character is checked, and
-        // removing it fires this handler again with the shorter text.
         if(c < 48 || c > 57)
         {
-          textBox_IntervalValue.Text = text.Substring(0, index);
+          textBox_IntervalValue.Text = text.Remove(index, 1);
 
           MessageBox.Show("Please enter numerical characters only.",
                           "Interval Value Error", MessageBoxButtons.OK,
@@ -1279,9 +1303,11 @@ namespace WallFlype
       // Next(n) returns a value from 0 to n - 1, so imgPaths must hold at least one path here.
       UInt32  randomImgPath  = (UInt32)randNum.Next(imgPaths.Count);
 
+      // The location is set first: the picture box may show a placeholder while it loads the
+      // location, and the image set after it is the one the change below saves.
+      pictureBox_Preview.ImageLocation = imgPaths[(int)randomImgPath];
       pictureBox_Preview.Image =
                   Image.FromFile(imgPaths[(int)randomImgPath]);
-      pictureBox_Preview.ImageLocation = imgPaths[(int)randomImgPath];
       Thread.Sleep(1000);
       ChangeWallpaper();
 
@@ -1427,6 +1453,8 @@ namespace WallFlype
     private void
     menuItem_Open_Click(object sender, EventArgs e)
     {
+      notifyIcon1.Visible = false;
+      ShowInTaskbar = true;
       WindowState = FormWindowState.Normal;
     }
 

@@ -63,11 +63,15 @@ namespace WallFlype {
                     // files the tool created later.
                     System.IO.Directory.Delete(folder, true);
                 }
-
-                key.Close();
             }
 
             catch (System.Exception) {
+            }
+
+            finally {
+                if ((key != null)) {
+                    key.Close();
+                }
             }
         }
 

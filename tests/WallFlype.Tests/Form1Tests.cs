@@ -144,6 +144,17 @@ public class Form1Tests : Running
 
         Assert.Equal(new[] { "Please enter numerical characters only." }, Answer(() => value.Text = "5x"));
         Assert.Equal("5", value.Text);
+        Assert.Equal(new[] { "Please enter numerical characters only." }, Answer(() => value.Text = "1a2"));
+        Assert.Equal("12", value.Text);
+
+        // An empty box keeps the interval, when auto mode is unchecked and when the window closes.
+        value.Text = "";
+        Find<CheckBox>("checkBox_AutoMode").Checked = false;
+        Find<CheckBox>("checkBox_AutoMode").Checked = true;
+        Assert.Equal("1", value.Text);
+        value.Text = "";
+        form.Close();
+        Assert.Equal(60000L, Saved().GetValue("IntervalValue"));
     }
 
     [Fact]
@@ -241,24 +252,20 @@ public class Form1Tests : Running
         File.Delete(Bmp);
         RegistryKey key = Saved();
         key.SetValue("SrcFolder", Wallpaper);
-        key.SetValue("ImgPath", Jpg);
         key.SetValue("AutoMode", 1);
         key.SetValue("IntervalUnit", 0);
         key.SetValue("IntervalValue", 120000L, RegistryValueKind.QWord);
-        key.SetValue("TimeToElapse", 30000L, RegistryValueKind.QWord);
-        Start();
+        key.SetValue("TimeToElapse", 500L, RegistryValueKind.QWord);
+
+        // With no image saved the countdown starts all the same; the change, after the half second
+        // left, touches the window only from the window's thread.
+        bool check = Control.CheckForIllegalCrossThreadCalls;
+        Control.CheckForIllegalCrossThreadCalls = true;
+        string printed;
+        try { printed = Printed(() => { Start(); Wait(2500); }); }
+        finally { Control.CheckForIllegalCrossThreadCalls = check; }
+
         var timer1 = (System.Timers.Timer)Field("timer1");
-        Assert.Equal(30000, timer1.Interval);
-
-        // The timer raises Elapsed on a pool thread while the window goes on with its messages.
-        string printed = Printed(() =>
-        {
-            var change = System.Threading.Tasks.Task.Run(() => Call("timer1_Elapsed", null, null));
-            while (!change.IsCompleted)
-                Wait(50);
-            change.Wait();
-        });
-
         Assert.Contains(Find<PictureBox>("pictureBox_Preview").ImageLocation, Directory.GetFiles(Wallpaper, "*", SearchOption.AllDirectories));
         Assert.Contains("wallpaper: " + Bmp + "\n", printed);
         Assert.Equal(new Size(64, 48), BmpSize(Bmp));
