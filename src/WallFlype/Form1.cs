@@ -1223,7 +1223,10 @@ namespace WallFlype
 
         // 48 to 57 are the character codes of '0' to '9'. The last non-digit is looked for, and
         // removing it fires this handler again, which removes the next one.
-        while(index > 0 && text[index] >= 48 && text[index] <= 57) index--;
+        while(index > 0 && text[index] >= 48 && text[index] <= 57)
+        {
+          index--;
+        }
 
         c = text[index];
 
