@@ -10,10 +10,9 @@ namespace WallFlype
   using System.Runtime.ExceptionServices;
   using System.Runtime.InteropServices;
   using System.Threading;
+  using System.Timers;
   using System.Windows.Forms;
-  using TimersTimer = System.Timers.Timer;
-  using TimersTimerEventArgs = System.Timers.ElapsedEventArgs;
-  using TimersTimerEventHandler = System.Timers.ElapsedEventHandler;
+  using Timer = System.Timers.Timer;
 
   public partial class Form1 : Form
   {
@@ -49,8 +48,8 @@ namespace WallFlype
 
     DateTime startTime;
 
-    TimersTimer timer1;
-    TimersTimer timer2;
+    Timer timer1;
+    Timer timer2;
 
     List <String> imgPaths;
 
@@ -114,13 +113,13 @@ namespace WallFlype
 
       // 100 ms is a placeholder; Interval is set before timer1 is started. timer2 ticks each
       // second to refresh the countdown.
-      timer1 = new TimersTimer(100);
-      timer2 = new TimersTimer(1000);
+      timer1 = new Timer(100);
+      timer2 = new Timer(1000);
 
-      timer1.Elapsed += new TimersTimerEventHandler(timer1_Elapsed);
+      timer1.Elapsed += new ElapsedEventHandler(timer1_Elapsed);
       // timer1's change sets the preview and the countdown, so it runs on the window's thread.
       timer1.SynchronizingObject = this;
-      timer2.Elapsed += new TimersTimerEventHandler(timer2_Elapsed);
+      timer2.Elapsed += new ElapsedEventHandler(timer2_Elapsed);
 
       timer1.Enabled = false;
       timer2.Enabled = false;
@@ -1300,7 +1299,7 @@ namespace WallFlype
     }
 
     private void
-    timer1_Elapsed(object sender, TimersTimerEventArgs e)
+    timer1_Elapsed(object sender, ElapsedEventArgs e)
     {
       Random randNum         = new Random();
       // Next(n) returns a value from 0 to n - 1, so imgPaths must hold at least one path here.
@@ -1407,7 +1406,7 @@ namespace WallFlype
     }
 
     private void
-    timer2_Elapsed(object sender, TimersTimerEventArgs e)
+    timer2_Elapsed(object sender, ElapsedEventArgs e)
     {
       // System.Timers.Timer raises Elapsed on a thread-pool thread, so the label update is
       // marshalled to the UI thread. When InvokeRequired is false, this tick does nothing.
