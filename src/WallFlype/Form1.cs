@@ -38,7 +38,7 @@ namespace WallFlype
 
     UInt32 autoMode;
 
-    UInt32 nodeCount;
+    int nodeCount;
 
     Boolean settingsChanged;
 
@@ -676,7 +676,7 @@ namespace WallFlype
 
           // nodeCount is the index of the directory node added at the top of this call. Image
           // nodes are keyed by full path and labelled with the file name.
-          treeView1.Nodes[(int)nodeCount].Nodes.Add(path,Path.GetFileName(path));
+          treeView1.Nodes[nodeCount].Nodes.Add(path,Path.GetFileName(path));
           imgPaths.Add(path);
         }
       }
@@ -737,10 +737,7 @@ namespace WallFlype
     private Double
     GetMilliseconds(DateTime now, DateTime then)
     {
-      TimeSpan elapsedTime = new TimeSpan();
-      elapsedTime = now.Subtract(then);
-
-      return elapsedTime.TotalMilliseconds;
+      return now.Subtract(then).TotalMilliseconds;
     }
 
     private void
@@ -977,21 +974,18 @@ namespace WallFlype
 
       if(pictureBox_Preview.ImageLocation != "")
       {
-        TreeNode node;
         int index = treeView1.Nodes.IndexOfKey(pictureBox_Preview.ImageLocation);
 
         if(index != -1)
         {
-          node = treeView1.Nodes[index];
-          treeView1.SelectedNode = node;
+          treeView1.SelectedNode = treeView1.Nodes[index];
         }
 
-        String[] cmds = Environment.GetCommandLineArgs();
-        cmdArgs = cmds;
+        cmdArgs = Environment.GetCommandLineArgs();
 
         // Minimize if we were started with Windows (the /minimized
         // command-line argument).
-        if(cmds.Length >= 2 && cmds[1] == "/minimized")
+        if(cmdArgs.Length >= 2 && cmdArgs[1] == "/minimized")
         {
           WindowState = FormWindowState.Minimized;
         }
@@ -1000,8 +994,7 @@ namespace WallFlype
       // Automode timer stuff.
       if(autoMode > 0)
       {
-        DateTime now = DateTime.Now;
-        startTime = now;
+        startTime = DateTime.Now;
         returningTimeLeft = timeToElapse;
         // The first change fires after the time that was left when the app last closed, not
         // after a full interval.
@@ -1220,16 +1213,16 @@ namespace WallFlype
       {
         index--;
 
-        // 48 to 57 are the character codes of '0' to '9'. The last non-digit is looked for, and
-        // removing it fires this handler again, which removes the next one.
-        while(index > 0 && text[index] >= 48 && text[index] <= 57)
+        // The last non-digit is looked for, and removing it fires this handler again, which
+        // removes the next one.
+        while(index > 0 && text[index] >= '0' && text[index] <= '9')
         {
           index--;
         }
 
         c = text[index];
 
-        if(c < 48 || c > 57)
+        if(c < '0' || c > '9')
         {
           textBox_IntervalValue.Text = text.Remove(index, 1);
 
@@ -1278,8 +1271,7 @@ namespace WallFlype
           timer1.Start();
           timer2.Start();
 
-          DateTime now = DateTime.Now;
-          startTime = now;
+          startTime = DateTime.Now;
         }
         else
         {
@@ -1301,22 +1293,20 @@ namespace WallFlype
     private void
     timer1_Elapsed(object sender, ElapsedEventArgs e)
     {
-      Random randNum         = new Random();
       // Next(n) returns a value from 0 to n - 1, so imgPaths must hold at least one path here.
-      UInt32  randomImgPath  = (UInt32)randNum.Next(imgPaths.Count);
+      int randomImgPath = new Random().Next(imgPaths.Count);
 
       // The location is set first: the picture box may show a placeholder while it loads the
       // location, and the image set after it is the one the change below saves.
-      pictureBox_Preview.ImageLocation = imgPaths[(int)randomImgPath];
+      pictureBox_Preview.ImageLocation = imgPaths[randomImgPath];
       pictureBox_Preview.Image =
-                  Image.FromFile(imgPaths[(int)randomImgPath]);
+                  Image.FromFile(imgPaths[randomImgPath]);
       Thread.Sleep(1000);
       ChangeWallpaper();
 
       // The countdown baseline is reset together with the timer, so the label counts down to the
       // next change.
-      DateTime now  = DateTime.Now;
-      startTime     = now;
+      startTime     = DateTime.Now;
       timeToElapse  = interval;
       returningTimeLeft = interval;
       // Every later change waits the full interval. Only the first change after load uses the
@@ -1362,14 +1352,11 @@ namespace WallFlype
       String str = null;
       Double number;
 
-      TimeSpan elapsedTime = new TimeSpan();
-
-      DateTime now = DateTime.Now;
       // Remaining time is the baseline set at startTime minus the time elapsed since then. It is
       // also written to timeToElapse, so closing the form can save what is left.
-      number = returningTimeLeft - GetMilliseconds(now, startTime);
+      number = returningTimeLeft - GetMilliseconds(DateTime.Now, startTime);
       timeToElapse = number;
-      elapsedTime = TimeSpan.FromMilliseconds(number);
+      TimeSpan elapsedTime = TimeSpan.FromMilliseconds(number);
 
       // Each field is padded to two digits. For example, 90061000 ms is 1 day, 1 hour, 1 minute
       // and 1 second, shown as "01:01:01:01".
@@ -1426,8 +1413,7 @@ namespace WallFlype
         // entry.
         if(checkBox_AutoMode.Checked)
         {
-          DateTime now = DateTime.Now;
-          double timeLeft = returningTimeLeft - GetMilliseconds(now, startTime);
+          double timeLeft = returningTimeLeft - GetMilliseconds(DateTime.Now, startTime);
           timeToElapse = timeLeft;
 
           // A negative remainder means the change was due while the app was closed. The next start
