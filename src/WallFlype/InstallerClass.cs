@@ -45,7 +45,7 @@ namespace WallFlype {
                 key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\WallFlype", false);
 
                 // Delete the application folder
-                if ((key == null)) {// key has not been initilized so this app never used to run in
+                if (key == null) {// key has not been initilized so this app never used to run in
                     // this user's context
                     return;
                 }
@@ -57,7 +57,7 @@ namespace WallFlype {
                     folder = key.GetValue("InstallDir").ToString();
                 }
 
-                if ((System.IO.Directory.Exists(folder) == true)) {
+                if (System.IO.Directory.Exists(folder)) {
 
                     // Recursive delete, so everything under the install folder goes, including
                     // files the tool created later.
@@ -69,7 +69,7 @@ namespace WallFlype {
             }
 
             finally {
-                if ((key != null)) {
+                if (key != null) {
                     key.Close();
                 }
             }
@@ -83,7 +83,7 @@ namespace WallFlype {
                 key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true);
 
 
-                if ((key == null)) {// key was not initialized.  App never ran in current user.
+                if (key == null) {// key was not initialized.  App never ran in current user.
                     return;
                 }
 
@@ -98,7 +98,7 @@ namespace WallFlype {
                     // Delete autorun from current user
                     key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", Microsoft.Win32.RegistryKeyPermissionCheck.ReadWriteSubTree);
 
-                    if ((key == null)) {
+                    if (key == null) {
                         return;
                     }
 
@@ -119,12 +119,12 @@ namespace WallFlype {
         }
         
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
+        protected override void Dispose(bool disposing) {
             if (disposing) {
 
- try {
-                    if ((this.components != null)) {
-                        ((System.IDisposable)(this.components)).Dispose();
+                try {
+                    if (this.components != null) {
+                        this.components.Dispose();
                     }
                 }
 
@@ -132,8 +132,8 @@ namespace WallFlype {
                     // This sits in finally so the base class is disposed even if disposing the
                     // components throws.
                     base.Dispose(true);
-                } 
-}
+                }
+            }
 
             else {
                 base.Dispose(false);
