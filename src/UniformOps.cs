@@ -18,7 +18,7 @@ class UniformOps
         {
             Process.Start(url);
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             MessageBox.Show("Unable to open link on the default web browser.",
             "Link Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -34,7 +34,7 @@ class UniformOps
         {
             Process.Start("mailto:feedback@mailbox.example?subject=Bug Report/Suggestion");
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             MessageBox.Show("Unable to open the default mail client.  Please use your email " + 
                             "service to complete your response to feedback@mailbox.example.",
