@@ -1356,37 +1356,37 @@ namespace WallFlype
       // also written to timeToElapse, so closing the form can save what is left.
       number = returningTimeLeft - GetMilliseconds(DateTime.Now, startTime);
       timeToElapse = number;
-      TimeSpan elapsedTime = TimeSpan.FromMilliseconds(number);
+      TimeSpan timeLeft = TimeSpan.FromMilliseconds(number);
 
       // Each field is padded to two digits. For example, 90061000 ms is 1 day, 1 hour, 1 minute
       // and 1 second, shown as "01:01:01:01".
-      if(elapsedTime.Days < 10)
+      if(timeLeft.Days < 10)
       {
         str = "0";
       }
 
-      str += (elapsedTime.Days + ":");
+      str += (timeLeft.Days + ":");
 
-      if(elapsedTime.Hours < 10)
+      if(timeLeft.Hours < 10)
       {
         str += "0";
       }
 
-      str += (elapsedTime.Hours + ":");
+      str += (timeLeft.Hours + ":");
 
-      if(elapsedTime.Minutes < 10)
+      if(timeLeft.Minutes < 10)
       {
         str += "0";
       }
 
-      str += (elapsedTime.Minutes + ":");
+      str += (timeLeft.Minutes + ":");
 
-      if(elapsedTime.Seconds < 10)
+      if(timeLeft.Seconds < 10)
       {
         str += "0";
       }
 
-      str += elapsedTime.Seconds;
+      str += timeLeft.Seconds;
 
       label_TimeToElapse.Text = str;
       label_TimeToElapse.Refresh();
